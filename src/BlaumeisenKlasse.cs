@@ -188,7 +188,7 @@ namespace AntMe.Player.Blaumeisen
             // Only fighters react to enemies. Scouts just report them into the shared map.
             if (Kaste == "Destroy")
             {
-                if (ziel != ameise)
+                if (ziel == ameise)
                 {
                     GreifeAn(ameise);
                 }

@@ -98,5 +98,27 @@ namespace AntMe.Player.Blaumeisen.Tests
             kämpfer.Wartet();
             Assert.Null(kämpfer.Angriffsziel);
         }
+
+        [Fact]
+        public void SightingFighterCountsItselfOnceAndKeepsItsTarget()
+        {
+            var feind = Feind(10);
+            Neu("Search").SiehtFeind(feind);
+            var erster = Neu("Destroy");
+            erster.Wartet();
+            erster.SiehtFeind(feind);
+            Assert.Same(feind, erster.Angriffsziel);
+            var zweiter = Neu("Destroy");
+            zweiter.Wartet();
+            Assert.Same(feind, zweiter.Angriffsziel);
+
+            Ameise voll = Feind(5), eigenes = Feind(30);
+            Neu("Destroy").SiehtFeind(voll);
+            Neu("Destroy").SiehtFeind(voll);
+            var dritter = Neu("Destroy");
+            dritter.SiehtFeind(eigenes);
+            dritter.SiehtFeind(voll);
+            Assert.Same(eigenes, dritter.Angriffsziel);
+        }
     }
 }
