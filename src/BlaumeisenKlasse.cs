@@ -57,6 +57,9 @@ namespace AntMe.Player.Blaumeisen
         {
             if (Kaste == "Destroy")
             {
+                // An idle fighter attacks nothing, so it frees its old slot before picking.
+                if (ziel != null && ameisen.ContainsKey(ziel)) ameisen[ziel]--;
+                ziel = null;
                 // Guard needed because First() throws on an empty sequence.
                 if (ameisen.Any(i => i.Value < 3))
                 {
@@ -70,6 +73,7 @@ namespace AntMe.Player.Blaumeisen
                     // already sees the slot as taken.
                     ameisen[ziel]++;
                     GreifeAn(ziel);
+                    return;
                 }
             }
             else
@@ -79,7 +83,7 @@ namespace AntMe.Player.Blaumeisen
                 DreheUmWinkel(2);
             }
 
-            // Runs for both castes, including a fighter that has just been given an attack target.
+            // Runs for scouts and for a fighter that found no enemy to attack.
             GeheGeradeaus(20);
         }
 
@@ -194,6 +198,8 @@ namespace AntMe.Player.Blaumeisen
                 }
                 else if (ziel == null || ameisen[ameise] < 3)
                 {
+                    // Switching targets frees the slot on the old one.
+                    if (ziel != null && ameisen.ContainsKey(ziel)) ameisen[ziel]--;
                     ziel = ameise;
                     ameisen[ameise]++;
                     GreifeAn(ameise);

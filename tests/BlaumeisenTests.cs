@@ -46,7 +46,11 @@ namespace AntMe.Player.Blaumeisen.Tests
             var kämpfer = Enumerable.Range(0, 3).Select(i => Neu("Destroy")).ToList();
             kämpfer.ForEach(k => k.Wartet());
             Assert.Equal(new[] { nah, nah, fern }, kämpfer.Select(k => k.Angriffsziel));
-            Assert.Equal(20, kämpfer[2].Restdistanz);
+            Assert.All(kämpfer, k => Assert.Equal(0, k.Restdistanz));
+
+            // Idle again, the first fighter frees its slot on the near enemy before it picks.
+            kämpfer[0].Wartet();
+            Assert.Same(nah, kämpfer[0].Angriffsziel);
         }
 
         [Fact]
@@ -119,6 +123,12 @@ namespace AntMe.Player.Blaumeisen.Tests
             dritter.SiehtFeind(eigenes);
             dritter.SiehtFeind(voll);
             Assert.Same(eigenes, dritter.Angriffsziel);
+
+            // Switching to a new enemy frees the slot on the old one.
+            dritter.SiehtFeind(Feind(50));
+            var folgende = new[] { Neu("Destroy"), Neu("Destroy") };
+            foreach (var k in folgende) k.Wartet();
+            Assert.All(folgende, k => Assert.Same(eigenes, k.Angriffsziel));
         }
     }
 }
